@@ -54,6 +54,8 @@ public static class Host {
 		game.coins = new GameObject("coins").AddComponent<Text>();
 		target = game.target = new GameObject("target").AddComponent<Text>();
 		rider.AddComponent<GenrateCoins>().pointsTxt = new GameObject("points").AddComponent<Text>();
+		// The rider starts on the terrain, as the physics reports on its first step.
+		rider.SendMessage("OnCollisionEnter", new Collision());
 		dogsactive choice = new GameObject("dogsactive").AddComponent<dogsactive>();
 		bikes = choice.bikes = Objects("Bike", 3);
 		choice.Cams = Objects("Cam", 3);

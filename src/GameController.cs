@@ -133,7 +133,7 @@ void Awake()
 			popup.pause.enabled=true;
 		}
 
-		if (flags == 0) 
+		if (flags == 0 && !popup.success.enabled) 
 		{
 			// The success sound reuses the water flag, which Popwindows plays with its win clip.
 			waterSound=true;

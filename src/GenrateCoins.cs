@@ -19,6 +19,7 @@ public class GenrateCoins : MonoBehaviour {
     public static bool winSound = false;
     private bool addScore = true;
     private bool collision = true;
+    private int contacts;
 
     void Awake()
 	{
@@ -38,7 +39,8 @@ public class GenrateCoins : MonoBehaviour {
         float y1 = ground.position.y;
         float y2 = player.position.y;
 
-        // Ground points are only counted once the player has left a collision or trigger.
+        // Ground points are only counted once the player has left a collision or trigger and no
+        // collision remains.
         if (!collision)
         {
 
@@ -100,17 +102,18 @@ public class GenrateCoins : MonoBehaviour {
 
     void OnCollisionEnter(Collision col)
     {
+        contacts++;
         collision = true;
     }
 
 
     void OnCollisionExit(Collision col)
     {
-        collision = false;
+        collision = --contacts > 0;
     }
 
     void OnTriggerExit(Collider col)
     {
-        collision = false;
+        collision = contacts > 0;
     }
 }

@@ -43,8 +43,7 @@ public class Popwindows : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Each flag is cleared after playing, so one event gives one sound even if raised on
-		// several frames.
+		// Each flag is cleared after playing, so each raise gives one sound.
 		if (GameController.flagsound) {
 			AudioSource.PlayClipAtPoint(clip ,transform.position);
 			GameController.flagsound=false;

@@ -63,6 +63,9 @@ public class GameTests {
 		Assert.Contains("score 10 ", Run("air", "wait 0.3"));
 		Assert.Contains("score 20 ", Run("wait 0.2"));
 		Assert.Contains("score 20 ", Run("land", "wait 1"));
+		Host.rider.SendMessage("OnTriggerExit", null);
+		Assert.Contains("score 20 ", Run("wait 1"));
+		Assert.Contains("score 20 ", Run("land", "air", "wait 1"));
 		Host.rider.transform.position.y = -6;
 		Assert.Contains("score 20 ", Run("air", "wait 1"));
 	}
@@ -78,8 +81,8 @@ public class GameTests {
 
 	[Fact]
 	public void LastFlagShowsSuccessAndFreezesRider() {
-		Assert.Contains("flags 0 | panels Success ", Run(Enumerable.Repeat("flag", 8).Append("wait 0.1").ToArray()));
-		Assert.Contains("Play win", log.ToString());
+		Assert.Contains("flags 0 | panels Success ", Run(Enumerable.Repeat("flag", 8).Append("wait 1").ToArray()));
+		Assert.Equal(2, log.ToString().Split("Play win").Length);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, Host.rider.GetComponent<Rigidbody>().constraints);
 	}
 
