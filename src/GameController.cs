@@ -24,7 +24,6 @@ Text failscore;
 void Awake()
 {
 		popup = FindObjectOfType(typeof(Popwindows)) as Popwindows;
-		AudioSource audio = GetComponent<AudioSource> ();
 		for (int i=0; i<checkPoints.Length; i++) {
 
 			checkPoints[i].SetActive(false);
@@ -67,9 +66,9 @@ void Awake()
 
 		// Both panels must exist at these exact scene paths, or Find returns null and Awake
 		// throws.
-		Sucesscore=GameObject.Find("/Success/Panel/FinalScore").GetComponent<Text>()as Text;
+		Sucesscore=GameObject.Find("/Success/Panel/FinalScore").GetComponent<Text>();
 
-		failscore=GameObject.Find("/FAil/Panel/Score").GetComponent<Text>()as Text;
+		failscore=GameObject.Find("/FAil/Panel/Score").GetComponent<Text>();
 
 		}
 

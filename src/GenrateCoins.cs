@@ -25,7 +25,7 @@ public class GenrateCoins : MonoBehaviour {
 	{
 		ground= GameObject.Find ("terrain").transform;
 
-		player = GameObject.FindGameObjectWithTag("Player").transform as Transform;
+		player = GameObject.FindGameObjectWithTag("Player").transform;
 
 		popup = FindObjectOfType(typeof(Popwindows)) as Popwindows;
 

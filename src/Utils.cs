@@ -9,14 +9,13 @@ public class Utils{
 	public static float getX(float valX)
 	{
 		// Multiplying and dividing by 100 cancel, so the result is valX / 800 * Screen.width.
-		float percent = (float)((valX / 800f) * 100);
-		float c = (percent / 100) * Screen.width; return c;
+		float percent = (valX / 800f) * 100;
+		return (percent / 100) * Screen.width;
 	}
 	public static float getY(float valY)
 	{
-		float percent = (float)((valY / 480f) * 100);
-		float c = (percent / 100) * Screen.height;
-		return c;
+		float percent = (valY / 480f) * 100;
+		return (percent / 100) * Screen.height;
 	}
 	
 	//Check whether the user press back key 
@@ -29,16 +28,15 @@ public class Utils{
 	
 	public static float percX(float valX)
 	{
-		float percent = (float)((valX/800f)*100);
-		float c = (percent/100)*Screen.width; return c;
+		float percent = (valX/800f)*100;
+		return (percent/100)*Screen.width;
 		
 	}
 	
 	//get y in percentage value
 	public static float percY(float valY)
 	{
-		float percent = (float)((valY/480f)*100);
-		float c = (percent/100)*Screen.height;
-		return c;
+		float percent = (valY/480f)*100;
+		return (percent/100)*Screen.height;
 	}
 }
