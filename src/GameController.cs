@@ -114,7 +114,7 @@ void Awake()
 	// Update is called once per frame
 	void Update () {
 
-		setPlayerPref (PlayerPrefs.GetInt ("TotalScore"));
+		SetCoins (PlayerPrefs.GetInt ("TotalScore"));
 		SetTotalScore (PlayerPrefs.GetInt ("TotalScore"));
 		SetTotalfail (PlayerPrefs.GetInt ("TotalScore"));
 
@@ -159,7 +159,7 @@ void Awake()
 
 
 
-	void setPlayerPref(int val)
+	void SetCoins(int val)
 	{  
 		coins.text = val.ToString ();
 	}

@@ -53,7 +53,7 @@ public class GenrateCoins : MonoBehaviour {
                 score = score + 10;
                 PlayerPrefs.SetInt("TotalScore", score);
                 addScore = false;
-                StartCoroutine("Example");
+                StartCoroutine("WaitForNextBonus");
 
             }
 
@@ -61,7 +61,7 @@ public class GenrateCoins : MonoBehaviour {
 
     }
 
-    IEnumerator Example()
+    IEnumerator WaitForNextBonus()
     {
        
         // Gap before the next ground bonus can be added.
