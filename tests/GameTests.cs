@@ -1,4 +1,4 @@
-// Tests of the game's jobs, run through the host's scene as the start runs them.
+// Tests of what the game does, run through the host's scene as the start runs them.
 using System;
 using System.Linq;
 using MadLevelManager;
@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job, then the rules the jobs rest on; one class, since the engine's state is static.
+/// One test for each thing the game does, then the rules those rest on; one class, since the engine's state is static.
 /// </summary>
 public class GameTests {
 
